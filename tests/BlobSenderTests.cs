@@ -1,0 +1,30 @@
+using Azure.Storage.Blobs;
+using Azure.Storage.Blobs.Models;
+using Example;
+using Xunit;
+
+public class BlobSenderTests
+{
+    const string Storage = "UseDevelopmentStorage=true";
+
+    static void Send(string container, string text) =>
+        Host.Run("Send Blob", text, new[] { "Connection String=" + Storage, "Container Name=" + container, "File Name=a.hl7" });
+
+    [Fact]
+    public void StoresTextInPublicContainerAndReplacesIt()
+    {
+        Send("Results", "MSH|first");
+        Send("Results", "MSH|second");
+        var container = new BlobContainerClient(Storage, "results");
+        Assert.Equal(PublicAccessType.Blob, container.GetAccessPolicy().Value.BlobPublicAccess);
+        Assert.Equal("MSH|second", container.GetBlobClient("a.hl7").DownloadContent().Value.Content.ToString());
+    }
+
+    [Fact]
+    public void ExistingContainerKeepsItsAccess()
+    {
+        new BlobContainerClient(Storage, "private").CreateIfNotExists();
+        Send("Private", "MSH|x");
+        Assert.Equal(PublicAccessType.None, new BlobContainerClient(Storage, "private").GetAccessPolicy().Value.BlobPublicAccess);
+    }
+}
