@@ -23,8 +23,9 @@ public class BlobSenderTests
     [Fact]
     public void ExistingContainerKeepsItsAccess()
     {
-        new BlobContainerClient(Storage, "private").CreateIfNotExists();
+        var container = new BlobContainerClient(Storage, "private");
+        container.CreateIfNotExists();
         Send("Private", "MSH|x");
-        Assert.Equal(PublicAccessType.None, new BlobContainerClient(Storage, "private").GetAccessPolicy().Value.BlobPublicAccess);
+        Assert.Equal(PublicAccessType.None, container.GetAccessPolicy().Value.BlobPublicAccess);
     }
 }
