@@ -23,7 +23,7 @@ namespace AzureActivities
             string fileName = parameters["File Name"];
 
             string filecontents = activityInstance.Message.Text;
-            MemoryStream strm = new MemoryStream(Encoding.ASCII.GetBytes(filecontents));
+            MemoryStream strm = new MemoryStream(Encoding.UTF8.GetBytes(filecontents));
 
             // Create client for the container.
             BlobContainerClient containerClient = new BlobContainerClient(connectionString, containerName);

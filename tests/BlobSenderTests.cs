@@ -14,10 +14,10 @@ public class BlobSenderTests
     public void StoresTextInPublicContainerAndReplacesIt()
     {
         Send("Results", "MSH|first");
-        Send("Results", "MSH|second");
+        Send("Results", "MSH|Müller");
         var container = new BlobContainerClient(Storage, "results");
         Assert.Equal(PublicAccessType.Blob, container.GetAccessPolicy().Value.BlobPublicAccess);
-        Assert.Equal("MSH|second", container.GetBlobClient("a.hl7").DownloadContent().Value.Content.ToString());
+        Assert.Equal("MSH|Müller", container.GetBlobClient("a.hl7").DownloadContent().Value.Content.ToString());
     }
 
     [Fact]
